@@ -1,0 +1,15 @@
+namespace Obrotro.GroupPolicy.GpmcSnapin
+{
+	using System;
+
+	public sealed class ActionBridge
+	{
+		public void ExecuteRefresh()
+		{
+			// Raises Refresh on the caller's thread; with no subscribers nothing happens.
+			Refresh?.Invoke(sender: (object) this, EventArgs.Empty);
+		}
+
+		public event EventHandler Refresh;
+	}
+}

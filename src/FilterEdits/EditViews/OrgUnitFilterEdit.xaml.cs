@@ -1,0 +1,34 @@
+namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.EditViews
+{
+    using System.Windows.Controls;
+    using DataModel.Filter;
+    using Interfaces;
+    using ViewModel;
+
+    /// <summary>
+    ///     Interaction logic for OrgUnit.xaml
+    /// </summary>
+    public partial class OrgUnitFilterEdit : UserControl, IFilterEdit
+    {
+        /// <summary>
+        /// DataContext and ViewModel start as the same instance, so bindings and FilterData act on
+        /// one filter.
+        /// </summary>
+        public OrgUnitFilterEdit(OrgUnitFilterViewModel viewModel)
+        {
+            InitializeComponent();
+            DataContext = ViewModel = viewModel;
+        }
+
+        public OrgUnitFilterViewModel ViewModel { get; set; }
+
+        /// <summary>
+        /// Passes straight through to the view model's Filter, which owns the edited filter.
+        /// </summary>
+        public IFilter FilterData
+        {
+            get { return ViewModel.Filter; }
+            set { ViewModel.Filter = value; }
+        }
+    }
+}
