@@ -13,7 +13,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 	using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 	using Obrotro.GroupPolicy.Utilities;
 	using Microsoft.ManagementConsole;
-	using Microsoft.Practices.Unity;
+	using Unity;
 
 	public class AdScopeNode : ScopeNode
 	{

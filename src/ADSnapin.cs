@@ -4,7 +4,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 	using Obrotro.GroupPolicy.Utilities;
 	using Microsoft.ManagementConsole;
 	using Microsoft.ManagementConsole.Advanced;
-	using Microsoft.Practices.Unity;
+	using Unity;
 
 	[SnapInSettings("{B6410F03-3F1F-4d23-9E51-AB0C00A7C76B}", DisplayName = "Obrotro Extension to GPEdit", Description = "Obrotro Policy Manager", Vendor = "Obrotro Systems Inc.")]
 	[ExtendsNodeType("{8FC0B739-A0E1-11D1-A7D3-0000F87571E3}")]

@@ -7,7 +7,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 	using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
 	using Microsoft.ManagementConsole;
 	using Microsoft.ManagementConsole.Advanced;
-	using Microsoft.Practices.Unity;
+	using Unity;
 	using MessageBoxParameters = Microsoft.ManagementConsole.Advanced.MessageBoxParameters;
 
 	public class GpmcQueryResultScopeNode : ScopeNode

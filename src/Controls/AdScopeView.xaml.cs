@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
 using Obrotro.GroupPolicy.DataModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 {

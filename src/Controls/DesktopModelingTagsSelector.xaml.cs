@@ -1,5 +1,5 @@
 using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows;
 

@@ -3,7 +3,7 @@ using System.Windows;
 using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Markup;
-using Microsoft.Practices.Unity;
+using Unity;
 using Obrotro.GroupPolicy.DataModel;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.Controls

@@ -4,7 +4,7 @@ using System.Windows.Markup;
 using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
 using Obrotro.Console.CommonControls.IconConverter.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 {

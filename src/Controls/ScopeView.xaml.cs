@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 {

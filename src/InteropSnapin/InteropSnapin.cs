@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.ServiceModel;
-using Obrotro.Configuration.Logging.Tracing;
 using ComTypes = System.Runtime.InteropServices.ComTypes;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.InteropSnapin

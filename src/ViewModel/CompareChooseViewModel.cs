@@ -13,7 +13,7 @@ using Obrotro.GroupPolicy.DataModel.FilterSelect;
 using Obrotro.GroupPolicy.DataModel.Templates;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.ToStudioLib;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {

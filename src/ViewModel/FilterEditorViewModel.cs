@@ -14,7 +14,7 @@ using Obrotro.GroupPolicy.DataModel.Filter;
 using Obrotro.GroupPolicy.GpmcSnapin.AuditTraceHelper;
 using Obrotro.GroupPolicy.GpmcSnapin.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.Images;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {

@@ -12,7 +12,7 @@ using Obrotro.GroupPolicy.GpmcSnapin.AuditTraceHelper;
 using Obrotro.GroupPolicy.GpmcSnapin.FilterEdits;
 using Obrotro.GroupPolicy.GpmcSnapin.Images;
 using Obrotro.GroupPolicy.ToStudioLib;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {

@@ -14,7 +14,7 @@ using Obrotro.GroupPolicy.GpmcSnapin.MultiSnapin;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.GpmcSnapin.Utilities.Logging;
 using Obrotro.GroupPolicy.ToStudioLib;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {
@@ -113,7 +113,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 {
                     //log error
                     Trace.WriteLine(ex);
-                    var messageBox = new GalretiaMessageBox {Caption = Resources.Main_MessageBoxCaption, Icon = GalretiaMessageBoxIcon.Error, Text = ex.Message, Buttons = GalretiaMessageBoxButton.OK};
+                    var messageBox = new CtxMessageBox {Caption = Resources.Main_MessageBoxCaption, Icon = CtxMessageBoxIcon.Error, Text = ex.Message, Buttons = CtxMessageBoxButton.OK};
                     Container.Resolve<IDialogHost>().ShowDialog(messageBox);
                     return;
                 }
@@ -131,7 +131,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 {
                     //log error
                     Trace.WriteLine(ex);
-                    var messageBox = new GalretiaMessageBox { Caption = Resources.Main_MessageBoxCaption, Icon = GalretiaMessageBoxIcon.Error, Text = ex.Message, Buttons = GalretiaMessageBoxButton.OK };
+                    var messageBox = new CtxMessageBox { Caption = Resources.Main_MessageBoxCaption, Icon = CtxMessageBoxIcon.Error, Text = ex.Message, Buttons = CtxMessageBoxButton.OK };
                     Container.Resolve<IDialogHost>().ShowDialog(messageBox);
                 }
             }

@@ -10,7 +10,7 @@ using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.GpmcSnapin.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {

@@ -8,7 +8,7 @@ using Obrotro.Console.CommonControls.Commands;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.Utilities;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {

@@ -7,7 +7,7 @@ using Obrotro.Console.Common;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.Templates;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
-using Microsoft.Practices.Unity;
+using Unity;
 using Obrotro.GroupPolicy.ToStudioLib;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
@@ -152,9 +152,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 template = TemplateManager.Create(this.FilterSetName, this.FilterSet, t =>
                 {
 					Log.Tracer.TraceInformation("PolicySaveAsTemplateViewModel.cs-82 " + FilterSetName + " " + t.Name);
-					GalretiaMessageBoxButton result;
+					CtxMessageBoxButton result;
 					string msg;
-					GalretiaMessageBox messageBox;
+					CtxMessageBox messageBox;
 
 					// A read-only template whose internal Name equals the entered name can be
 					// neither overwritten nor copied from here. The user only gets an OK notice,
@@ -163,12 +163,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 					if (t.IsReadOnly && FilterSetName == t.Name)
 					{
 						msg = Resources.Templates_ImportCollisionInternalNameMessage(t.Name);
-						messageBox = new GalretiaMessageBox
+						messageBox = new CtxMessageBox
 									 {
 										 Caption = Resources.Policies_SaveAsTemplateDialogTitle,
-										 Icon = GalretiaMessageBoxIcon.Information,
+										 Icon = CtxMessageBoxIcon.Information,
 										 Text = msg,
-										 Buttons = GalretiaMessageBoxButton.OK,
+										 Buttons = CtxMessageBoxButton.OK,
 									 };
 
 						Container.Resolve<IDialogHost>().ShowDialog(messageBox);
@@ -178,12 +178,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 					// Read-only collisions offer only Yes/Cancel, so Yes there means "create a
 					// copy". Writable collisions offer Yes/No/Cancel, with Yes for Retain and No
 					// for Create.
-					result = t.IsReadOnly ? GalretiaMessageBoxButton.YesCancel : GalretiaMessageBoxButton.YesNoCancel;
+					result = t.IsReadOnly ? CtxMessageBoxButton.YesCancel : CtxMessageBoxButton.YesNoCancel;
 					msg = t.IsReadOnly ? Resources.Templates_ImportCollisionReadOnlyMessage(t.LocalizedName) : Resources.Templates_ImportCollisionMessage(t.LocalizedName);
-					messageBox = new GalretiaMessageBox
+					messageBox = new CtxMessageBox
 					{
 						Caption = Resources.Policies_SaveAsTemplateDialogTitle,
-						Icon = GalretiaMessageBoxIcon.Warning,
+						Icon = CtxMessageBoxIcon.Warning,
 						Text = msg,
 						Buttons = result,
 					};
@@ -194,7 +194,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 						// Any result other than Yes, including closing the box, cancels.
 						switch (messageBox.Result)
 						{
-							case GalretiaMessageBoxResult.Yes:
+							case CtxMessageBoxResult.Yes:
 								return CollisionAction.Create;
 							default:
 								return CollisionAction.Cancel;
@@ -205,9 +205,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 					// through to Cancel.
 					switch (messageBox.Result)
 					{
-						case GalretiaMessageBoxResult.Yes:
+						case CtxMessageBoxResult.Yes:
 							return CollisionAction.Retain;
-						case GalretiaMessageBoxResult.No:
+						case CtxMessageBoxResult.No:
 							return CollisionAction.Create;
 						default:
 							return CollisionAction.Cancel;
@@ -216,12 +216,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             }
             catch(InvalidOperationException error)
             {
-                GalretiaMessageBox messageBox = new GalretiaMessageBox
+                CtxMessageBox messageBox = new CtxMessageBox
                 {
                     Caption = Resources.Main_MessageBoxCaption,
-                    Icon = GalretiaMessageBoxIcon.Information,
+                    Icon = CtxMessageBoxIcon.Information,
                     Text = error.Message,
-                    Buttons = GalretiaMessageBoxButton.OK,
+                    Buttons = CtxMessageBoxButton.OK,
                 };
                 Container.Resolve<IDialogHost>().ShowDialog(messageBox);
             }

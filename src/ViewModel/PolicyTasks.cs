@@ -7,7 +7,7 @@ using Obrotro.GroupPolicy.GpmcSnapin.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.ToStudioLib;
 using Obrotro.GroupPolicy.Utilities;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {
@@ -81,12 +81,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             Log.Tracer.TraceInformation();
             // The filter set name appears in the confirmation text, so filterSet must not be null
             // here.
-            var messageBox = new GalretiaMessageBox
+            var messageBox = new CtxMessageBox
             {
                 Caption = Resources.Policies_DeletePolicyCaption,
-                Icon = GalretiaMessageBoxIcon.Warning,
+                Icon = CtxMessageBoxIcon.Warning,
                 Text = Resources.Policies_DeletePolicyText(filterSet.Name),
-                Buttons = GalretiaMessageBoxButton.OkCancel
+                Buttons = CtxMessageBoxButton.OkCancel
             };
 
             var dialogHost = Container.Resolve<IDialogHost>();
@@ -166,12 +166,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             Log.Tracer.TraceInformation();
             // The confirmation text reads setting.Definition.DisplayName, so both setting and its
             // Definition must be non-null.
-            var messageBox = new GalretiaMessageBox
+            var messageBox = new CtxMessageBox
             {
                 Caption = Resources.PolicyDetails_RemoveSettingCaption,
-                Icon = GalretiaMessageBoxIcon.Warning,
+                Icon = CtxMessageBoxIcon.Warning,
                 Text = Resources.PolicyDetails_RemoveSettingText(setting.Definition.DisplayName),
-                Buttons = GalretiaMessageBoxButton.OkCancel
+                Buttons = CtxMessageBoxButton.OkCancel
             };
 
             var dialogHost = Container.Resolve<IDialogHost>();
@@ -253,12 +253,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
         public bool RemoveFilter(FilterSet filterSet, FilterDefinition filterAttribute)
         {
             Log.Tracer.TraceInformation();
-            var messageBox = new GalretiaMessageBox
+            var messageBox = new CtxMessageBox
             {
                 Caption = Resources.PolicyDetails_RemoveFilterCaption,
-                Icon = GalretiaMessageBoxIcon.Warning,
+                Icon = CtxMessageBoxIcon.Warning,
                 Text = Resources.PolicyDetails_RemoveFilterText(filterAttribute.LocalizedName),
-                Buttons = GalretiaMessageBoxButton.OkCancel
+                Buttons = CtxMessageBoxButton.OkCancel
             };
 
             var dialogHost = Container.Resolve<IDialogHost>();

@@ -7,7 +7,7 @@ using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.ToStudioLib;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {
@@ -72,7 +72,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 Caption = Resources.Main_MessageBoxCaption,
                 Icon = CtxMessageBoxIcon.None,
                 Text = message,
-                Buttons = CtxMessageBoxButton.Ok
+                Buttons = CtxMessageBoxButton.OK
             };
             var dialogHost = Container.Resolve<IDialogHost>();
             dialogHost.ShowDialog(msbox);
@@ -92,7 +92,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 Caption = Resources.Main_MessageBoxCaption,
                 Icon = CtxMessageBoxIcon.None,
                 Text = Resources.PolicyEditor_FatalError,
-                Buttons = CtxMessageBoxButton.Ok
+                Buttons = CtxMessageBoxButton.OK
             };
             var dialogHost = Container.Resolve<IDialogHost>();
             dialogHost.ShowDialog(msbox);

@@ -16,9 +16,7 @@ using Obrotro.GroupPolicy.GpmcSnapin.Images;
 using Obrotro.GroupPolicy.GpmcSnapin.Views;
 using Obrotro.GroupPolicy.SettingUIs;
 using Obrotro.GroupPolicy.Utilities;
-using Microsoft.Practices.ObjectBuilder2;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.ObjectBuilder;
+using Unity;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.Loggings;
 using Obrotro.GroupPolicy.ToStudioLib;
@@ -272,7 +270,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                                                              Caption = Resources.Main_MessageBoxCaption,
                                                              Icon = CtxMessageBoxIcon.Warning,
                                                              Text = e.Message,
-                                                             Buttons = CtxMessageBoxButton.Ok,
+                                                             Buttons = CtxMessageBoxButton.OK,
                                                          };
                                                          _dialogHost.ShowDialog(msg);
                                                      }
@@ -332,7 +330,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
         /// A Unity strategy that supplies data objects of other settings in the same filter set, so
         /// an editor can depend on sibling settings by type.
         /// </summary>
-        private class DataObjectResolutionExtension : UnityContainerExtension, IBuilderStrategy
+        private class DataObjectResolutionExtension : Unity.Extension.UnityContainerExtension
         {
             private readonly IEnumerable<SettingInstance> _settings;
 
@@ -345,29 +343,35 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             {
                 // Added at PreCreation so it can supply an existing object before Unity constructs
                 // one.
-                Context.Strategies.Add(this, UnityBuildStage.PreCreation);
+                Context.Strategies.Add(new DataObjectResolutionStrategy(_settings), Unity.Builder.UnityBuildStage.PreCreation);
             }
 
-            public void PreBuildUp(IBuilderContext context)
+            private class DataObjectResolutionStrategy : Unity.Strategies.BuilderStrategy
             {
-                var key = context.BuildKey;
-                if (key == null)
-                    return;
+                private readonly IEnumerable<SettingInstance> _settings;
 
-                // Exact type equality, not assignability. If several settings share a SettingType,
-                // the first in enumeration order wins.
-                var matchingSetting = _settings.FirstOrDefault(s => s.Definition.SettingType == key.Type);
-                if (matchingSetting != null)
+                public DataObjectResolutionStrategy(IEnumerable<SettingInstance> settings)
                 {
-                    context.Existing = matchingSetting.DataObject;
-                    // Marks the build done so no later strategy creates a new instance.
-                    context.BuildComplete = true;
+                    _settings = settings;
+                }
+
+                public override void PreBuildUp(ref Unity.Builder.BuilderContext context)
+                {
+                    var type = context.Type;
+                    if (type == null)
+                        return;
+
+                    // Exact type equality, not assignability. If several settings share a SettingType,
+                    // the first in enumeration order wins.
+                    var matchingSetting = _settings.FirstOrDefault(s => s.Definition.SettingType == type);
+                    if (matchingSetting != null)
+                    {
+                        context.Existing = matchingSetting.DataObject;
+                        // Marks the build done so no later strategy creates a new instance.
+                        context.BuildComplete = true;
+                    }
                 }
             }
-
-            public void PostBuildUp(IBuilderContext context) { }
-            public void PreTearDown(IBuilderContext context) { }
-            public void PostTearDown(IBuilderContext context) { }
         }
     }
 

@@ -5,7 +5,8 @@ using Obrotro.GroupPolicy.GpmcSnapin.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.ToStudioLib;
 using Obrotro.GroupPolicy.Utilities;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Windows.Forms;
 
@@ -90,9 +91,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             CtxMessageBox component = new CtxMessageBox
             {
                 Caption = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_DeleteTemplateCaption,
-                Icon = CtxMessageBoxIcon.CTX_MB_ICON_WARNING,
+                Icon = CtxMessageBoxIcon.Warning,
                 Text = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Policies_DeletePolicyText(template.LocalizedName),
-                Buttons = CtxMessageBoxButton.CTX_MB_BUTTON_CANCELOK
+                Buttons = CtxMessageBoxButton.OkCancel
             };
             // The delete happens only after the user confirms with OK. Cancel returns false and
             // leaves the template untouched.
@@ -142,7 +143,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                     Obrotro.GroupPolicy.GpmcSnapin.Log.Tracer.TraceInformation("TemplateTasks.cs-137");
                     // Read-only collisions get a two-button box, other collisions get the
                     // three-button box with the "all" choice.
-                    CtxMessageBoxButton buttons = t.IsReadOnly ? CtxMessageBoxButton.CTX_MB_BUTTON_CANCELOK : CtxMessageBoxButton.CTX_MB_BUTTON_CANCELOKALL;
+                    CtxMessageBoxButton buttons = t.IsReadOnly ? CtxMessageBoxButton.OkCancel : CtxMessageBoxButton.CTX_MB_BUTTON_CANCELOKALL;
                     string text = t.IsReadOnly ? Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportCollisionReadOnlyMessage(t.LocalizedName) : Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportCollisionMessage(t.LocalizedName);
                     CtxMessageBox component = new CtxMessageBox
                     {
@@ -189,7 +190,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                             Caption = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportDialogTitle,
                             Icon = CtxMessageBoxIcon.CTX_MB_ICON_QUESTION,
                             Text = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportOtherPhaseGPEditMessage,
-                            Buttons = CtxMessageBoxButton.CTX_MB_BUTTON_OK
+                            Buttons = CtxMessageBoxButton.OK
                         };
                         this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(component2);
                     }
@@ -200,9 +201,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 CtxMessageBox component3 = new CtxMessageBox
                 {
                     Caption = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportDialogTitle,
-                    Icon = CtxMessageBoxIcon.CTX_MB_ICON_ERROR,
+                    Icon = CtxMessageBoxIcon.Error,
                     Text = ex.Message,
-                    Buttons = CtxMessageBoxButton.CTX_MB_BUTTON_OK
+                    Buttons = CtxMessageBoxButton.OK
                 };
                 if (!this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(component3))
                 {

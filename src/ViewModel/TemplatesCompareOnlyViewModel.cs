@@ -9,7 +9,7 @@ using Obrotro.GroupPolicy.GpmcSnapin.Views.Templates;
 using Obrotro.GroupPolicy.SettingUIs;
 using Obrotro.GroupPolicy.ToStudioLib;
 using Obrotro.GroupPolicy.Utilities;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

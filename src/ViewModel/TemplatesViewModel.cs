@@ -5,7 +5,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
     using System.ComponentModel;
     using System.Windows.Input;
     using System.Windows.Threading;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Obrotro.Console.CommonControls.Commands;
     using Obrotro.Console.Common;
     using Obrotro.GroupPolicy.DataModel;

@@ -7,7 +7,7 @@ using Obrotro.GroupPolicy.DataModel.Filter;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.ToStudioLib;
 using Obrotro.GroupPolicy.Utilities;
-using Microsoft.Practices.Unity;
+using Unity;
 using Obrotro.Console.CommonControls.DialogHost;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel

@@ -12,7 +12,7 @@ using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.ToStudioLib;
 using Obrotro.GroupPolicy.ToStudioLib.ObjectPicker;
 using Obrotro.GroupPolicy.Utilities;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel
 {
