@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Obrotro.Console.Common;
 using Obrotro.Console.CommonControls.Commands;
 using Obrotro.Console.CommonControls.DialogHost;
-using Obrotro.Console.CommonControls.Extensions;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.FilterSelect;
 using Obrotro.GroupPolicy.DataModel.Templates;

@@ -11,7 +11,6 @@ using Obrotro.Console.CommonControls.Commands;
 using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.Filter;
-using Obrotro.GroupPolicy.GpmcSnapin.AuditTraceHelper;
 using Obrotro.GroupPolicy.GpmcSnapin.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.Images;
 using Unity;

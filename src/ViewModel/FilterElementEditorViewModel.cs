@@ -8,7 +8,6 @@ using Obrotro.Console.CommonControls.Commands;
 using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.Filter;
-using Obrotro.GroupPolicy.GpmcSnapin.AuditTraceHelper;
 using Obrotro.GroupPolicy.GpmcSnapin.FilterEdits;
 using Obrotro.GroupPolicy.GpmcSnapin.Images;
 using Obrotro.GroupPolicy.ToStudioLib;

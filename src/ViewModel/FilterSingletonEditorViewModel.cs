@@ -10,9 +10,7 @@ using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.Filter;
 using Obrotro.GroupPolicy.GpmcSnapin.FilterEdits;
 using Obrotro.GroupPolicy.GpmcSnapin.Images;
-using Obrotro.GroupPolicy.GpmcSnapin.MultiSnapin;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
-using Obrotro.GroupPolicy.GpmcSnapin.Utilities.Logging;
 using Obrotro.GroupPolicy.ToStudioLib;
 using Unity;
 

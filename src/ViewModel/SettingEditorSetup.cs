@@ -1,4 +1,3 @@
-using Obrotro.Common;
 using Obrotro.GroupPolicy.DataModel;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel

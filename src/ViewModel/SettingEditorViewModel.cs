@@ -13,12 +13,10 @@ using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.Templates;
 using Obrotro.GroupPolicy.GpmcSnapin.Images;
-using Obrotro.GroupPolicy.GpmcSnapin.Views;
 using Obrotro.GroupPolicy.SettingUIs;
 using Obrotro.GroupPolicy.Utilities;
 using Unity;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
-using Obrotro.GroupPolicy.Loggings;
 using Obrotro.GroupPolicy.ToStudioLib;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel

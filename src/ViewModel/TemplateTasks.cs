@@ -24,13 +24,13 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             Obrotro.GroupPolicy.GpmcSnapin.Log.Tracer.TraceInformation("TemplateTasks.cs-25");
             // Template-phase templates cannot become policies. Only templates tied to the computer
             // or user phase get past this check.
-            if (template.Phase == Phase.PHASE_TEMPLATE)
+            if (template.Phase == Phase.Template)
             {
                 return false;
             }
             // A template with no configured computer or user settings would produce an empty
             // policy, so it is rejected before any dialog opens.
-            if (!(template.HasConfiguredSettings(Phase.PHASE_COMPUTER) || template.HasConfiguredSettings(Phase.PHASE_USER)))
+            if (!(template.HasConfiguredSettings(Phase.Computer) || template.HasConfiguredSettings(Phase.User)))
             {
                 return false;
             }
@@ -41,7 +41,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             {
                 // The scope registered in the child container is picked by the phase of the
                 // current Scope: "computerScope" for the computer phase, otherwise "userScope".
-                child.RegisterInstance<IScope>(this.Container.Resolve<Scope>((resolvedScope.Phase == Phase.PHASE_COMPUTER) ? "computerScope" : "userScope", new ResolverOverride[0]));
+                child.RegisterInstance<IScope>(this.Container.Resolve<Scope>((resolvedScope.Phase == Phase.Computer) ? "computerScope" : "userScope", new ResolverOverride[0]));
                 PolicyEditorSetup instance = new PolicyEditorSetup
                 {
                     Mode = PolicyEditorMode.NewPolicyFromTemplate,

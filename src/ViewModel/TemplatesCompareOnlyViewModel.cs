@@ -4,8 +4,6 @@ using Obrotro.Console.CommonControls.DialogHost;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.Templates;
 using Obrotro.GroupPolicy.GpmcSnapin.Images;
-using Obrotro.GroupPolicy.GpmcSnapin.Views;
-using Obrotro.GroupPolicy.GpmcSnapin.Views.Templates;
 using Obrotro.GroupPolicy.SettingUIs;
 using Obrotro.GroupPolicy.ToStudioLib;
 using Obrotro.GroupPolicy.Utilities;
@@ -16,9 +14,7 @@ using System.ComponentModel;
 using System.Management.Automation;
 using System.Windows;
 using System.Windows.Input;
-using DragDrop = Obrotro.Console.CommonControls.DragDrop;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
-using Obrotro.GroupPolicy.Loggings;
 using Application = System.Windows.Application;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel

@@ -10,8 +10,6 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
     using Obrotro.Console.Common;
     using Obrotro.GroupPolicy.DataModel;
     using Obrotro.GroupPolicy.DataModel.Templates;
-    using Obrotro.GroupPolicy.GpmcSnapin.Annotations;
-    using Obrotro.GroupPolicy.GpmcSnapin.Views;
 
 
     /// <summary>  

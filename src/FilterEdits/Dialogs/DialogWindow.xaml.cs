@@ -10,7 +10,6 @@ using System.Windows.Interop;
 using Obrotro.Console.Common;
 using Obrotro.GroupPolicy.GpmcSnapin.Properties;
 using Obrotro.GroupPolicy.ToStudioLib;
-using Obrotro.GroupPolicy.ToStudioLib.Logging;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Dialogs
 {

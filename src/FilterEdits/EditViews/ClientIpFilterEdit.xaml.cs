@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using Obrotro.GroupPolicy.DataModel.Filter;
-using Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Interfaces;
 using Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.EditViews

@@ -2,7 +2,6 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.EditViews
 {
     using System.Windows.Controls;
     using DataModel.Filter;
-    using Interfaces;
     using ViewModel;
 
     /// <summary>

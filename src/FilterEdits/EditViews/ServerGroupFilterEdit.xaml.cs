@@ -3,7 +3,6 @@ using System.Windows.Controls;
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.EditViews
 {
     using DataModel.Filter;
-    using Interfaces;
     using ViewModel;
 
     /// <summary>

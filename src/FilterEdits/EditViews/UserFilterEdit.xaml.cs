@@ -2,7 +2,6 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.EditViews
 {
     using System.Windows.Controls;
     using Obrotro.GroupPolicy.DataModel.Filter;
-    using Interfaces;
     using ViewModel;
 
     /// <summary>

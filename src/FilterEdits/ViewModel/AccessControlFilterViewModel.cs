@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Obrotro.GroupPolicy.DataModel;
 using Obrotro.GroupPolicy.DataModel.Filter;
 using Obrotro.GroupPolicy.Utilities;
-using Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Interfaces;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel
 {

@@ -1,5 +1,4 @@
 using Obrotro.GroupPolicy.DataModel.Filter;
-using Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Interfaces;
 using Obrotro.GroupPolicy.Utilities;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel

@@ -1,6 +1,5 @@
 namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel
 {
-    using Interfaces;
     using DataModel.Filter;
     using Utilities;
 

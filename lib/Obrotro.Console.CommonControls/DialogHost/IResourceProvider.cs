@@ -1,0 +1,7 @@
+namespace Obrotro.Console.CommonControls.DialogHost
+{
+	public interface IResourceProvider
+	{
+		object FindResource(string key);
+	}
+}
