@@ -1,0 +1,11 @@
+namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
+{
+	public enum PolicyEditorMode
+	{
+		NewPolicy,
+		NewPolicyFromTemplate,
+		EditPolicy,
+		NewTemplateFromTemplate,
+		EditTemplate
+	}
+}
