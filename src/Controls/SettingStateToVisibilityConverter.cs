@@ -25,11 +25,11 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
         public object Convert(object value, Type targetType,
             object parameter, CultureInfo culture)
         {
-            // Only a non-null Unset state collapses the element; null and every other state stay
+            // Only a non-null NotConfigured state collapses the element; null and every other state stay
             // visible. A non-null value that is not a State throws on the cast.
             return
                 value != null &&
-                (State)value == State.Unset ?
+                (State)value == State.NotConfigured ?
                     (object)Visibility.Collapsed :
                     (object)Visibility.Visible;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Obrotro.GroupPolicy.DataModel;
+using Filter = Obrotro.GroupPolicy.DataModel.Filter;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 {

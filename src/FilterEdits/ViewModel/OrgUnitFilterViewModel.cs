@@ -36,9 +36,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel
 
             if (_ouPicker != null)
             {
-                // The OK button is enabled only when the selected path contains "OrgUnit=",
+                // The OK button is enabled only when the selected path contains "OU=",
                 // compared case-insensitively.
-                _ouPicker.EnableOkFunc = adsPath => ((adsPath.IndexOf("OrgUnit=", StringComparison.OrdinalIgnoreCase) > -1));
+                _ouPicker.EnableOkFunc = adsPath => ((adsPath.IndexOf("OU=", StringComparison.OrdinalIgnoreCase) > -1));
 
                 // The browser lists only objects whose class name contains "organizationalUnit",
                 // compared case-insensitively.
