@@ -29,7 +29,14 @@ namespace Obrotro.GroupPolicy.DataModel
 		// Hash of the file as this scope last loaded or saved it; null for a missing or empty file.
 		private byte[] _fileHash;
 
-		public Scope(GpoType type, string dsPathRoot, Phase phase)
+		public Scope(GpoType type, string dsPathRoot, Phase phase) : this(phase)
+		{
+			FilePath = GpoPaths.PolicyFile(type, dsPathRoot, phase, StorageRoot);
+			Refresh(true);
+		}
+
+		// Without a file: what Read fills.
+		private Scope(Phase phase)
 		{
 			if (phase != Phase.Computer && phase != Phase.User)
 			{
@@ -38,8 +45,6 @@ namespace Obrotro.GroupPolicy.DataModel
 
 			Phase = phase;
 			FilterSets = _sets.AsReadOnly();
-			FilePath = GpoPaths.PolicyFile(type, dsPathRoot, phase, StorageRoot);
-			Refresh(true);
 		}
 
 		/// <summary>
@@ -164,6 +169,24 @@ namespace Obrotro.GroupPolicy.DataModel
 
 				_fileHash = hash;
 			}
+		}
+
+		/// <summary>
+		/// The policies of a policy document (the format <see cref="Save"/> writes) read from a stream, in
+		/// priority order, in a scope of their own that no file backs and nothing saves. Every policy the
+		/// document marks unfiltered stays so (a document merged from several GPOs holds one per GPO).
+		/// </summary>
+		public static ReadOnlyCollection<FilterSet> Read(Stream document, Phase phase)
+		{
+			var scope = new Scope(phase);
+			foreach (var data in XmlStore.ReadPolicies(document ?? throw new ArgumentNullException(nameof(document))).Policies.OrderBy(p => p.Priority))
+			{
+				var set = new FilterSet(scope, data.Unfiltered);
+				set.Load(data);
+				scope._sets.Add(set);
+			}
+
+			return scope.FilterSets;
 		}
 
 		internal int PriorityOf(FilterSet filterSet)

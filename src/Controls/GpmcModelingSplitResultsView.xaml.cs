@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
+using Unity;
 
 namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 {
@@ -40,6 +41,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 			}
 		}
 
+		[InjectionConstructor]
 		public GpmcModelingSplitResultsView(ModelingWizardViewModel viewModel)
 			:this(new HostResources(), viewModel.ModelingHtmlComputerResults, viewModel.ModelingHtmlUserResults)
 		{

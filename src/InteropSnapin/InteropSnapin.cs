@@ -39,6 +39,49 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.InteropSnapin
         private static readonly object NodeLock = new object();
         #endregion
 
+        #region Registration
+        private const string ConsoleKey = @"SOFTWARE\Microsoft\MMC\";
+
+        // Called by regasm: registers this class with the console and as a namespace extension of
+        // the Group Policy editor nodes that AdSnapin extends, so the editor notifies it of them.
+        [ComRegisterFunction]
+        public static void RegisterFunction(Type type)
+        {
+            var clsid = type.GUID.ToString("B");
+            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ConsoleKey + @"SnapIns\" + clsid))
+            {
+                key.SetValue("NameString", type.FullName);
+            }
+
+            foreach (Microsoft.ManagementConsole.ExtendsNodeTypeAttribute extends in typeof(AdSnapin).GetCustomAttributes(typeof(Microsoft.ManagementConsole.ExtendsNodeTypeAttribute), false))
+            {
+                using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(NameSpaceKey(extends.NodeType)))
+                {
+                    key.SetValue(clsid, type.FullName);
+                }
+            }
+        }
+
+        [ComUnregisterFunction]
+        public static void UnregisterFunction(Type type)
+        {
+            var clsid = type.GUID.ToString("B");
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(ConsoleKey + @"SnapIns\" + clsid, false);
+            foreach (Microsoft.ManagementConsole.ExtendsNodeTypeAttribute extends in typeof(AdSnapin).GetCustomAttributes(typeof(Microsoft.ManagementConsole.ExtendsNodeTypeAttribute), false))
+            {
+                using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(NameSpaceKey(extends.NodeType), true))
+                {
+                    key?.DeleteValue(clsid, false);
+                }
+            }
+        }
+
+        private static string NameSpaceKey(Guid nodeType)
+        {
+            return ConsoleKey + @"NodeTypes\" + nodeType.ToString("B") + @"\Extensions\NameSpace";
+        }
+        #endregion
+
         #region IComponentData Interface
         // This is the first function called in IComponentData by MMC.
         // We use it to start the service that hosts the interop interface.

@@ -177,6 +177,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Properties {
             }
         }
 
+        public static string GpmcQueryResultScopeNode_ViewDescriptionDisplayName {
+            get {
+                return Resources.RawResources.GpmcQueryResultScopeNode_ViewDescriptionDisplayName;
+            }
+        }
+
         public static string GpmcScopeNode_DisplayName {
             get {
                 return Resources.RawResources.GpmcScopeNode_DisplayName;
@@ -2331,6 +2337,18 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Properties {
             return string.Format(Culture, Resources.RawResources.ModelingPopup_Title, name);
         }
 
+        public static string ModelingWizard_AccountNotFound(string account) {
+            return string.Format(Culture, Resources.RawResources.ModelingWizard_AccountNotFound, account);
+        }
+
+        public static string ModelingWizard_InvalidClientIPAddress(string address) {
+            return string.Format(Culture, Resources.RawResources.ModelingWizard_InvalidClientIPAddress, address);
+        }
+
+        public static string ModelingWizard_ResultNodeName(string user, string computer) {
+            return string.Format(Culture, Resources.RawResources.ModelingWizard_ResultNodeName, user, computer);
+        }
+
         public static string StudioModeling_TimeAgo_DenominationDay(int days) {
             return string.Format(Culture, Resources.RawResources.StudioModeling_TimeAgo_DenominationDay, days);
         }
@@ -2743,6 +2761,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Properties {
             public static string GpmcQueryResultScopeNode_DeleteNodeText {
                 get {
                     return Resources.ResourceManager.GetString("GpmcQueryResultScopeNode_DeleteNodeText", Culture);
+                }
+            }
+
+            public static string GpmcQueryResultScopeNode_ViewDescriptionDisplayName {
+                get {
+                    return Resources.ResourceManager.GetString("GpmcQueryResultScopeNode_ViewDescriptionDisplayName", Culture);
                 }
             }
 
@@ -4939,6 +4963,24 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Properties {
             public static string ModelingPopup_Title {
                 get {
                     return Resources.ResourceManager.GetString("ModelingPopup_Title", Culture);
+                }
+            }
+
+            public static string ModelingWizard_AccountNotFound {
+                get {
+                    return Resources.ResourceManager.GetString("ModelingWizard_AccountNotFound", Culture);
+                }
+            }
+
+            public static string ModelingWizard_InvalidClientIPAddress {
+                get {
+                    return Resources.ResourceManager.GetString("ModelingWizard_InvalidClientIPAddress", Culture);
+                }
+            }
+
+            public static string ModelingWizard_ResultNodeName {
+                get {
+                    return Resources.ResourceManager.GetString("ModelingWizard_ResultNodeName", Culture);
                 }
             }
 

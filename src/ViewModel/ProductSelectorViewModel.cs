@@ -362,6 +362,13 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             {
                 if (name == nameof(IsChecked))
                 {
+                    // A checked version item selects that version in the decoder, whose supported
+                    // versions narrow what the selector's owner shows.
+                    if (Token is VersionTokenDecoder.ProductVersion version)
+                    {
+                        version.IsSelected = IsChecked;
+                    }
+
                     // The parent recomputes descriptions before IsChecked listeners are notified.
                     ChangedAction();
                 }

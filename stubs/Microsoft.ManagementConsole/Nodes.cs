@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft Management Console 3.0 managed API (Microsoft.ManagementConsole.dll):
-// scope nodes, their collection and the namespace-extension base. It is not the real console.
+// scope nodes, their collection, their actions and the namespace-extension base. It is not the real console.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,6 +13,7 @@ namespace Microsoft.ManagementConsole
         public ScopeNode(bool enableAsyncOps)
         {
             Children = new ScopeNodeCollection(this);
+            ActionsPaneItems = new ActionsPaneItemCollection();
         }
 
         // The primary node of an extension, created by the console.
@@ -29,6 +30,9 @@ namespace Microsoft.ManagementConsole
         public ScopeNode Parent { get; internal set; }
         public ScopeNodeCollection Children { get; }
 
+        /// <summary>The node's own actions in the actions pane; the console runs one through OnSyncAction.</summary>
+        public ActionsPaneItemCollection ActionsPaneItems { get; }
+
         /// <summary>The extension owning the tree this node is in (null while detached).</summary>
         public NamespaceExtension SnapIn => _snapIn ?? Parent?.SnapIn;
 
@@ -38,11 +42,13 @@ namespace Microsoft.ManagementConsole
         protected virtual void OnRefresh(AsyncStatus status) { }
         protected virtual void OnRename(string newText, SyncStatus status) { }
         protected virtual void OnDelete(SyncStatus status) { }
+        protected virtual void OnSyncAction(SyncAction action, SyncStatus status) { }
 
         internal void DoExpand(AsyncStatus status) => OnExpand(status);
         internal void DoRefresh(AsyncStatus status) => OnRefresh(status);
         internal void DoRename(string newText, SyncStatus status) => OnRename(newText, status);
         internal void DoDelete(SyncStatus status) => OnDelete(status);
+        internal void DoSyncAction(SyncAction action, SyncStatus status) => OnSyncAction(action, status);
     }
 
     public sealed class ScopeNodeCollection : IEnumerable<ScopeNode>
@@ -71,6 +77,36 @@ namespace Microsoft.ManagementConsole
         }
 
         public IEnumerator<ScopeNode> GetEnumerator() => _items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>An action of a node's actions pane that the console runs synchronously.</summary>
+    public class SyncAction
+    {
+        public SyncAction(string displayName, string description)
+        {
+            DisplayName = displayName;
+            Description = description;
+        }
+
+        public string DisplayName { get; set; }
+        public string Description { get; set; }
+    }
+
+    public sealed class ActionsPaneItemCollection : IEnumerable<SyncAction>
+    {
+        private readonly List<SyncAction> _items = new List<SyncAction>();
+
+        internal ActionsPaneItemCollection() { }
+
+        public void Add(SyncAction action)
+        {
+            _items.Add(action ?? throw new ArgumentNullException(nameof(action)));
+        }
+
+        internal bool Contains(SyncAction action) => _items.Contains(action);
+
+        public IEnumerator<SyncAction> GetEnumerator() => _items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 

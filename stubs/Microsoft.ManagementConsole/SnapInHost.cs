@@ -81,6 +81,15 @@ namespace Microsoft.ManagementConsole
             return true;
         }
 
+        /// <summary>Calls OnSyncAction if the action is one of the node's actions pane items; returns whether it ran.</summary>
+        public bool RunAction(ScopeNode node, SyncAction action)
+        {
+            if (node == null) throw new ArgumentNullException(nameof(node));
+            if (action == null || !node.ActionsPaneItems.Contains(action)) return false;
+            node.DoSyncAction(action, new SyncStatus());
+            return true;
+        }
+
         /// <summary>
         /// Opens the node's first form view: creates its ControlType, initializes it with a
         /// FormView for the node and the description's Tag, and returns the control.

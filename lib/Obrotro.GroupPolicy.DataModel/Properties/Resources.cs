@@ -1,5 +1,6 @@
 namespace Obrotro.GroupPolicy.DataModel.Properties
 {
+	using System;
 	using System.Globalization;
 	using System.Resources;
 
@@ -61,6 +62,32 @@ namespace Obrotro.GroupPolicy.DataModel.Properties
 		public static string FilterKindUnknown(string typeName) => Format(nameof(FilterKindUnknown), typeName);
 
 		public static string FilterNameExists(string name) => Format(nameof(FilterNameExists), name);
+
+		public static string ModelingBinaryDocument => Get(nameof(ModelingBinaryDocument));
+
+		public static string ModelingReport_AppliedPolicies => Get(nameof(ModelingReport_AppliedPolicies));
+
+		public static string ModelingReport_ComputerHeading(string computer) => Format(nameof(ModelingReport_ComputerHeading), computer);
+
+		public static string ModelingReport_Generated(DateTime time) => Format(nameof(ModelingReport_Generated), time);
+
+		public static string ModelingReport_NoPolicies => Get(nameof(ModelingReport_NoPolicies));
+
+		public static string ModelingReport_NoSettings => Get(nameof(ModelingReport_NoSettings));
+
+		public static string ModelingReport_PolicyColumn => Get(nameof(ModelingReport_PolicyColumn));
+
+		public static string ModelingReport_PriorityColumn => Get(nameof(ModelingReport_PriorityColumn));
+
+		public static string ModelingReport_SettingColumn => Get(nameof(ModelingReport_SettingColumn));
+
+		public static string ModelingReport_Settings => Get(nameof(ModelingReport_Settings));
+
+		public static string ModelingReport_Title => Get(nameof(ModelingReport_Title));
+
+		public static string ModelingReport_UserHeading(string user) => Format(nameof(ModelingReport_UserHeading), user);
+
+		public static string ModelingReport_ValueColumn => Get(nameof(ModelingReport_ValueColumn));
 
 		public static string NameRequired => Get(nameof(NameRequired));
 
