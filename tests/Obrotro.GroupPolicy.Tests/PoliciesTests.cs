@@ -4,6 +4,7 @@ namespace Obrotro.GroupPolicy.Tests
 	using System.IO;
 	using System.Linq;
 	using Obrotro.GroupPolicy.DataModel;
+	using Obrotro.GroupPolicy.GpmcSnapin;
 	using Obrotro.GroupPolicy.GpmcSnapin.ViewModel;
 	using Obrotro.GroupPolicy.ToStudioLib;
 	using Obrotro.GroupPolicy.Utilities;
@@ -37,7 +38,8 @@ namespace Obrotro.GroupPolicy.Tests
 					+ "<Policy Unfiltered='true' Priority='4' /><Policy Name='sales office EAST' Priority='2' />"
 					+ "</ObrotroPolicies>");
 
-				policies.RefreshCommand.Execute(null);
+				// The console's Refresh verb reaches the view model through the node's ActionBridge.
+				host.Container.Resolve<ActionBridge>().ExecuteRefresh();
 				Assert.Equal(new[] { "East Sales Desktops", "sales office EAST", "Sales West", "Unfiltered" }, policies.Policies.Select(p => p.Name));
 
 				policies.SearchViewModel.SearchText = "east  SALES";
