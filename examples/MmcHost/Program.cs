@@ -66,7 +66,8 @@ namespace Obrotro.GroupPolicy.Examples.MmcHost
 			}
 			catch (Exception e)
 			{
-				System.Console.WriteLine("stopped: " + what + " is not available here: " + e.GetType().Name + ": " + e.Message);
+				var inner = e.GetBaseException();
+				System.Console.WriteLine("stopped: " + what + " is not available here: " + inner.GetType().Name + ": " + inner.Message);
 				return false;
 			}
 		}
