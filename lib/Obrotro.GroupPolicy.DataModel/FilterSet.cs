@@ -14,6 +14,7 @@ namespace Obrotro.GroupPolicy.DataModel
 		private readonly Scope _scope;
 		private readonly FilterSet _original;
 		private readonly bool _unfiltered;
+		private bool _enabled = true;
 
 		internal FilterSet(Scope scope, bool unfiltered, FilterSet original = null) : base(scope.Phase, unfiltered)
 		{
@@ -39,7 +40,11 @@ namespace Obrotro.GroupPolicy.DataModel
 			set => Name = value;
 		}
 
-		public bool Enabled { get; set; } = true;
+		public bool Enabled
+		{
+			get => _enabled;
+			set => SetField(ref _enabled, value, nameof(Enabled));
+		}
 
 		/// <summary>
 		/// 1-based position in the scope (1 = top); 0 for a policy not yet committed. Setting it moves

@@ -3,6 +3,7 @@ namespace Obrotro.GroupPolicy.DataModel
 	using System;
 	using System.Collections.Generic;
 	using System.Collections.ObjectModel;
+	using System.ComponentModel;
 	using System.Linq;
 	using Obrotro.GroupPolicy.DataModel.Filter;
 	using Obrotro.GroupPolicy.DataModel.Logging;
@@ -13,9 +14,10 @@ namespace Obrotro.GroupPolicy.DataModel
 	/// <summary>
 	/// A named set of settings: a policy (<see cref="FilterSet"/>) or a template.
 	/// </summary>
-	public abstract class FilterSetBase
+	public abstract class FilterSetBase : INotifyPropertyChanged
 	{
 		private string _name;
+		private string _description;
 
 		/// <param name="settingsPhase">Settings whose definitions apply to this phase are held.</param>
 		internal FilterSetBase(Phase settingsPhase, bool unfiltered)
@@ -30,14 +32,20 @@ namespace Obrotro.GroupPolicy.DataModel
 		public string Name
 		{
 			get => _name;
-			set => _name = CheckName(value);
+			set => SetNameUnchecked(CheckName(value));
 		}
 
 		public abstract string LocalizedName { get; set; }
 
-		public string Description { get; set; }
+		public string Description
+		{
+			get => _description;
+			set => SetField(ref _description, value, nameof(Description));
+		}
 
 		public abstract bool IsUnfiltered { get; }
+
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		/// <summary>Every setting that applies to the set's phase, configured or not, by setting name.</summary>
 		public IDictionary<string, SettingInstance> Settings { get; }
@@ -56,7 +64,17 @@ namespace Obrotro.GroupPolicy.DataModel
 		/// <summary>Returns the name to keep (trimmed) or throws.</summary>
 		internal abstract string CheckName(string name);
 
-		internal void SetNameUnchecked(string name) => _name = name;
+		internal void SetNameUnchecked(string name) => SetField(ref _name, name, nameof(Name));
+
+		/// <summary>Stores <paramref name="value"/> and announces the change, if it is one.</summary>
+		protected void SetField<T>(ref T field, T value, string propertyName)
+		{
+			if (!EqualityComparer<T>.Default.Equals(field, value))
+			{
+				field = value;
+				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
 
 		internal static bool SameName(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 

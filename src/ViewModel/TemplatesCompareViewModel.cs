@@ -31,7 +31,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             Items = AllItems;
 
             Predicate<object> templateSelected = _ => SelectedTemplate != null;
-            NewPolicyCommand = new RelayCommand(o => Tasks.CreatePolicy(SelectedTemplate), templateSelected);
+            NewPolicyCommand = new RelayCommand(o => { if (Tasks.CreatePolicy(SelectedTemplate)) Container.Resolve<ActionBridge>().ExecuteRefresh(); }, templateSelected);
             ImportTemplateCommand = new RelayCommand(o => { if (Tasks.ImportTemplate()) Reload(); });
             DeleteTemplateCommand = new RelayCommand(o => { if (Tasks.DeleteTemplate(SelectedTemplate)) Reload(); },
                 _ => SelectedTemplate != null && !SelectedTemplate.IsReadOnly);
@@ -41,6 +41,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             ShowCommonSettingsCommand = new RelayCommand(o => { IsShowingCommonSettings = true; UpdateItems(); });
 
             Container.Resolve<ActionBridge>().Refresh += (s, e) => Reload();
+            Container.Resolve<TemplateScope>().TemplatesChanged += (s, e) => DropGoneTemplates();
         }
 
         private IUnityContainer Container { get; }
@@ -183,8 +184,19 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 return;
             }
 
+            Container.Resolve<TemplateScope>().Refresh(true);
+            DropGoneTemplates();
+        }
+
+        /// <summary>Compares again without the compared templates that are no longer in the template scope.</summary>
+        private void DropGoneTemplates()
+        {
+            if (Columns.Count == 0)
+            {
+                return;
+            }
+
             var scope = Container.Resolve<TemplateScope>();
-            scope.Refresh(true);
             Compare(new CompareChooseSetup
             {
                 ShowDefaults = ShowDefaults,

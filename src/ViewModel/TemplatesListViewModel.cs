@@ -49,6 +49,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             // The Actions pane's Refresh: this handler runs before TemplatesViewModel's (subscribed
             // later), so it reloads the scope itself.
             Container.Resolve<ActionBridge>().Refresh += (s, e) => Reload();
+            // A template added or deleted elsewhere (saved from a policy, deleted in the compare view).
+            Scope.TemplatesChanged += (s, e) => UpdateTemplates();
 
             UpdateTemplates();
         }
@@ -102,8 +104,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             Predicate<object> anySelected = _ => SelectedTemplate != null;
             Predicate<object> writableSelected = _ => SelectedTemplate != null && !SelectedTemplate.IsReadOnly;
 
-            // A new policy leaves the template list as it is.
-            NewPolicyCommand = new RelayCommand(o => Tasks.CreatePolicy(SelectedTemplate), anySelected);
+            // A new policy is shown by the Policies tab after the node's refresh.
+            NewPolicyCommand = new RelayCommand(o => { if (Tasks.CreatePolicy(SelectedTemplate)) Container.Resolve<ActionBridge>().ExecuteRefresh(); }, anySelected);
             NewTemplateCommand = new RelayCommand(o => RunTask(t => t.CreateTemplate(SelectedTemplate)), anySelected);
             EditTemplateCommand = new RelayCommand(o => RunTask(t => t.EditTemplate(SelectedTemplate)), writableSelected);
             DeleteTemplateCommand = new RelayCommand(o => RunTask(t => t.DeleteTemplate(SelectedTemplate)), writableSelected);

@@ -1,6 +1,7 @@
 namespace Obrotro.GroupPolicy.Tests
 {
 	using System;
+	using System.Collections.Generic;
 	using System.IO;
 	using System.Linq;
 	using Obrotro.GroupPolicy.DataModel;
@@ -107,6 +108,22 @@ namespace Obrotro.GroupPolicy.Tests
 				Assert.False(policies.DisablePolicyCommand.CanExecute(null));
 				policies.EnablePolicyCommand.Execute(null);
 				Assert.True(host.Reload().FilterSets[1].Enabled);
+			}
+		}
+
+		[Fact]
+		public void DisablingAPolicyAnnouncesItsEnabledStateToTheList()
+		{
+			using (var host = new TestHost())
+			{
+				var policy = AddPolicy(host.Scope, "A");
+				var policies = host.Container.Resolve<PoliciesViewModel>();
+				policies.SelectedPolicy = policy;
+				var changed = new List<string>();
+				policy.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+				policies.DisablePolicyCommand.Execute(null);
+				Assert.Equal(new[] { "Enabled" }, changed);
 			}
 		}
 

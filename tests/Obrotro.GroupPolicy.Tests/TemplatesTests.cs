@@ -126,6 +126,17 @@ namespace Obrotro.GroupPolicy.Tests
 		}
 
 		[Fact]
+		public void APolicySavedAsATemplateJoinsTheTemplatesListWithoutRefresh()
+		{
+			using (var host = new TestHost())
+			{
+				var list = host.Container.Resolve<TemplatesListViewModel>();
+				Assert.True(SaveAs(host, Policy(host, 30), "Kiosk"));
+				Assert.Contains(list.Templates, t => t.Name == "Kiosk");
+			}
+		}
+
+		[Fact]
 		public void SavingAsTheNameOfAUserTemplateFollowsTheAnswer()
 		{
 			using (var host = new TestHost())

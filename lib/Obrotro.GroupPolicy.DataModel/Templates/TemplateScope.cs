@@ -38,6 +38,9 @@ namespace Obrotro.GroupPolicy.DataModel.Templates
 
 		public ICollection<Template> Templates { get; }
 
+		/// <summary>Raised on the caller's thread once a template has been added (or has replaced another) or deleted.</summary>
+		public event EventHandler TemplatesChanged;
+
 		/// <summary>The folder of the user's templates.</summary>
 		internal string Folder { get; }
 
@@ -103,13 +106,16 @@ namespace Obrotro.GroupPolicy.DataModel.Templates
 				if (index < 0)
 				{
 					_templates.Add(template);
-					return;
 				}
-
-				_templates[index] = template;
-				template.FilePath = replaced.FilePath;
-				template.Replaces = null;
+				else
+				{
+					_templates[index] = template;
+					template.FilePath = replaced.FilePath;
+					template.Replaces = null;
+				}
 			}
+
+			TemplatesChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>Removes a user template and its file.</summary>
@@ -125,6 +131,8 @@ namespace Obrotro.GroupPolicy.DataModel.Templates
 
 				template.FilePath = null;
 			}
+
+			TemplatesChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>A file name from the template name, made safe on Windows and unused.</summary>
