@@ -15,9 +15,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 		// Held as object: a WPF-typed field would keep this class from loading where WPF is absent.
 		private object _resourceDictionary;
 
-		public bool IsRunningInStudio { get; }
+		public bool IsRunningInStudio { get; set; }
 
-		public bool IsRunningInMmcStudio { get; }
+		public bool IsRunningInMmcStudio { get; set; }
 
 		public bool ShowPoliciesControlBorder { get; set; }
 

@@ -162,6 +162,27 @@ namespace Obrotro.GroupPolicy.Tests
 		}
 
 		[Fact]
+		public void InTheStudioTheModelingListPublishesItsCommandsAndTellsTheHostOfEachSelection()
+		{
+			var container = new UnityContainer();
+			var resources = new HostResources { IsRunningInStudio = true, IsRunningInMmcStudio = true };
+			container.RegisterInstance(resources);
+			var selections = 0;
+			container.RegisterInstance<Action>("UpdateSelection", () => selections++);
+			var list = container.Resolve<ModelingListViewModel>();
+
+			Assert.Same(list.LaunchModelingWizardCommand, resources.CommandDictionary["LaunchModelingWizard"]);
+			Assert.Same(list.ViewReportCommand, resources.CommandDictionary["ViewModelingReport"]);
+			Assert.Same(list.DeleteCommand, resources.CommandDictionary["DeleteModelingReport"]);
+			var selectedName = (Func<string>)resources.CommandDictionary["SelectedReportName"];
+			Assert.Equal(string.Empty, selectedName());
+
+			list.SelectedReport = Item("Alpha", DateTime.Now);
+			Assert.Equal(1, selections);
+			Assert.Equal("Alpha", selectedName());
+		}
+
+		[Fact]
 		public void AReportsTimeAgoTextPicksMinutesHoursDaysAndTheDateAtTheFirstCommitsThresholds()
 		{
 			Func<TimeSpan, string> ago = span => Item("Report", DateTime.Now - span).LastRefreshedAsString;
