@@ -6,6 +6,7 @@
 namespace Obrotro.GroupPolicy.Examples.StudioHost
 {
 	using System;
+	using System.Collections.Generic;
 	using System.IO;
 	using System.Linq;
 	using System.Windows;
@@ -13,6 +14,7 @@ namespace Obrotro.GroupPolicy.Examples.StudioHost
 	using System.Windows.Input;
 	using Obrotro.Console.CommonControls.DialogHost;
 	using Obrotro.GroupPolicy.DataModel;
+	using Obrotro.GroupPolicy.DataModel.Container;
 	using Obrotro.GroupPolicy.DataModel.Templates;
 	using Obrotro.GroupPolicy.GpmcSnapin;
 	using Obrotro.GroupPolicy.GpmcSnapin.Controls;
@@ -33,7 +35,11 @@ namespace Obrotro.GroupPolicy.Examples.StudioHost
 			var container = new UnityContainer();
 			var resources = new HostResources { IsRunningInStudio = true, IsRunningInMmcStudio = true };
 			container.RegisterInstance(resources);
-			container.RegisterInstance<IScopeContext>(new ScopeContext { IsRunningInGpedit = false, IsWritable = true });
+			container.RegisterInstance<IScopeContext>(new ScopeContext { IsRunningInGpedit = false, IsWritable = true, VisibleVersions = "P=XD;S=XD" });
+			container.RegisterInstance<IDictionary<string, object>>("hostContext", new Dictionary<string, object>());
+			var nonUiProxies = new NonUiProxies();
+			container.RegisterInstance<IAdProxies>(nonUiProxies);
+			GpoModelContainer.InitializeAdProxies(nonUiProxies);
 			foreach (var phase in new[] { Phase.Computer, Phase.User })
 			{
 				var scope = new Scope(GpoType.Local, string.Empty, phase);
@@ -43,6 +49,12 @@ namespace Obrotro.GroupPolicy.Examples.StudioHost
 				}
 
 				container.RegisterInstance(phase == Phase.Computer ? "computerScope" : "userScope", scope);
+				if (phase == Phase.Computer)
+				{
+					// The studio's current scope, which the policy editor asks for unnamed.
+					container.RegisterInstance(scope);
+				}
+
 				// Read again for every wizard run, so that each run models the policies as saved then.
 				container.RegisterFactory<Stream>(phase == Phase.Computer ? "computerDocument" : "userDocument", c => new MemoryStream(File.ReadAllBytes(scope.FilePath)));
 			}
