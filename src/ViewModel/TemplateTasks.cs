@@ -168,9 +168,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                         switch (component.Result)
                         {
                             case CtxMessageBoxResult.CTX_MB_RESULT_CANCEL:
-                                return CollisionAction.AddAsDuplicate;
-                            case CtxMessageBoxResult.CTX_MB_RESULT_OK:
                                 return CollisionAction.Cancel;
+                            case CtxMessageBoxResult.CTX_MB_RESULT_OK:
+                                return CollisionAction.AddAsDuplicate;
                         }
                     }
                     // Any other result from the three-button box, including the "all" choice,

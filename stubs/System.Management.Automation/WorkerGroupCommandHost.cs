@@ -18,13 +18,13 @@ namespace System.Management.Automation.StandIn
             new StandInCommand("Get-XAFolder", new[] { "FolderPath", "ComputerName" },
                 p => Folder(p).Elements("folder").Select(f => new PSObject(("FolderPath", PathOf(f))))),
             // The worker groups directly in -FolderPath (all of the server's without it):
-            // WorkerGroupName, FolderPath, Description.
+            // WorkerGroupName, FolderPath, Description (null when the group has none).
             new StandInCommand("Get-XAWorkerGroup", new[] { "FolderPath", "ComputerName" },
                 p => (p.ContainsKey("FolderPath") ? Folder(p).Elements("workerGroup") : Folder(p).Descendants("workerGroup"))
                     .Select(w => new PSObject(
                         ("WorkerGroupName", Attribute(w, "name")),
                         ("FolderPath", PathOf(w.Parent)),
-                        ("Description", (string)w.Attribute("description") ?? "")))),
+                        ("Description", (string)w.Attribute("description"))))),
         };
 
         /// <summary>The folder at -FolderPath ("WorkerGroups/Sales"; names case-insensitive) on -ComputerName.</summary>

@@ -234,13 +234,13 @@ namespace Obrotro.GroupPolicy.Tests
 				host.Dialogs.Answers.Enqueue(true);
 				host.Container.Resolve<TemplateTasks>().ExportTemplate(NewTemplate(host, "Kiosk", ("SessionIdleTimer", 45)));
 
-				// The first commit's mapping of OK / All / Cancel: nothing, the same name, a new name.
-				ImportAnswering(host, CtxMessageBoxResult.CTX_MB_RESULT_OK);
+				// Cancel / OK / All: nothing, a new name, the same name.
+				ImportAnswering(host, CtxMessageBoxResult.CTX_MB_RESULT_CANCEL);
 				Assert.Equal(CtxMessageBoxButton.CTX_MB_BUTTON_CANCELOKALL, LastBox(host).Buttons);
 				Assert.Equal(new[] { "Kiosk" }, StoredUserTemplates());
+				ImportAnswering(host, CtxMessageBoxResult.CTX_MB_RESULT_OK);
+				Assert.Equal(new[] { "Kiosk", "Kiosk (2)" }, StoredUserTemplates());
 				ImportAnswering(host, CtxMessageBoxResult.CTX_MB_RESULT_ALL);
-				Assert.Equal(new[] { "Kiosk", "Kiosk" }, StoredUserTemplates());
-				ImportAnswering(host, CtxMessageBoxResult.CTX_MB_RESULT_CANCEL);
 				Assert.Equal(new[] { "Kiosk", "Kiosk", "Kiosk (2)" }, StoredUserTemplates());
 			}
 		}

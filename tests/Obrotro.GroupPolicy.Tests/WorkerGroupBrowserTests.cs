@@ -15,7 +15,7 @@ namespace Obrotro.GroupPolicy.Tests
 		{
 			var file = Path.GetTempFileName();
 			File.WriteAllText(file, "<servers><server name='farm'><folder name='WorkerGroups'>"
-				+ "<workerGroup name='All' description='Every server' /><folder name='Sales'><workerGroup name='Web' description='' /></folder>"
+				+ "<workerGroup name='All' description='Every server' /><folder name='Sales'><workerGroup name='Web' /></folder>"
 				+ "</folder></server></servers>");
 			StandInDescription.DescriptionFile = file;
 
@@ -35,7 +35,8 @@ namespace Obrotro.GroupPolicy.Tests
 				var sales = Assert.Single(root.ChildFolders);
 				Assert.Equal("Sales", sales.Name);
 				Assert.Equal("Every server", Assert.Single(root.WorkerGroups).Description);
-				Assert.Equal("WorkerGroups/Sales/Web", Assert.Single(sales.WorkerGroups).Path);
+				var web = Assert.Single(sales.WorkerGroups);
+				Assert.Equal(("WorkerGroups/Sales/Web", null), (web.Path, web.Description));
 			}
 		}
 	}

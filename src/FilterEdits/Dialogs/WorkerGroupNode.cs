@@ -50,7 +50,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Dialogs
             {
                 Name = data.Properties["WorkerGroupName"].Value.ToString();
                 Path = parent.Path + "/" + Name;
-                Description = data.Properties["Description"].Value.ToString();
+                Description = data.Properties["Description"].Value?.ToString();
             }
             else
             {
