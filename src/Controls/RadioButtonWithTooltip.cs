@@ -19,11 +19,11 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
                 typeof(RadioButtonWithTooltip),
                 new FrameworkPropertyMetadata(null, OnShowTooltipOnFocusChanged));
 
-        public static bool GetShowTooltipOnFocus(DependencyObject button)
+        public static string GetShowTooltipOnFocus(DependencyObject button)
         {
-            return (bool)button.GetValue(ShowTooltipOnFocusProperty);
+            return (string)button.GetValue(ShowTooltipOnFocusProperty);
         }
-        public static void SetShowTooltipOnFocus(DependencyObject button, DependencyObject val)
+        public static void SetShowTooltipOnFocus(DependencyObject button, string val)
         {
             button.SetValue(ShowTooltipOnFocusProperty, val);
         }

@@ -55,18 +55,20 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.InteropSnapin
             Obrotro.GroupPolicy.GpmcSnapin.Log.Tracer.TraceInformation("GpeInfoService.cs-41");
             Guid interfaceGuid = typeof(IGPEInformation).GUID;
             IntPtr pGpeInfo = IntPtr.Zero;
+            IntPtr pUnknown = Marshal.GetIUnknownForObject(dataObject);
 
             try
             {
                 // The data object must expose IGPEInformation. A failed QueryInterface throws
                 // here, and no node is registered for that id.
-                Marshal.ThrowExceptionForHR(Marshal.QueryInterface(Marshal.GetIUnknownForObject(dataObject), ref interfaceGuid, out pGpeInfo));
+                Marshal.ThrowExceptionForHR(Marshal.QueryInterface(pUnknown, ref interfaceGuid, out pGpeInfo));
                 return ReadFromIGpeInformation(Marshal.GetObjectForIUnknown(pGpeInfo) as IGPEInformation);
             }
             finally
             {
-                // Only the pointer returned by QueryInterface is released here. The wrapper from
-                // GetObjectForIUnknown holds its own reference.
+                // The pointers from GetIUnknownForObject and QueryInterface are released here. The
+                // wrapper from GetObjectForIUnknown holds its own reference.
+                Marshal.Release(pUnknown);
                 if (pGpeInfo != IntPtr.Zero)
                 {
                     Marshal.Release(pGpeInfo);

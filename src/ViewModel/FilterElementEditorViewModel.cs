@@ -102,7 +102,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 
         public string CancelText { get; private set; }
 
-        private void AddNewFilter()
+        private bool AddNewFilter()
         {
             Log.Tracer.TraceInformation(@"FilterElementEditorViewModel.cs-95");
             // Picks the first free name of the form type name plus index, compared
@@ -117,10 +117,11 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                     .First();
             // Index 0 means Permit; any other index means Deny.
             Filter.Mode = ModeIndex == 0 ? Mode.Permit : Mode.Deny;
-            // A failed add is reported in a message box, but Accept is still raised afterwards.
+            // A failed add is reported in a message box, and Accept is not raised.
             try
             {
                 FilterSet.Filters.Add(Filter);
+                return true;
             }
             catch (Exception e)
             {
@@ -134,6 +135,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 };
                 Container.Resolve<IDialogHost>()
                     .ShowDialog(messageBox);
+                return false;
             }
         }
 
@@ -144,8 +146,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 {
                     // Only new filters are added to the set; an edited filter was changed in place
                     // through the bound control.
-                    if (FilterNode == null)
-                        AddNewFilter();
+                    if (FilterNode == null && !AddNewFilter())
+                        return;
 
                     Accept?.Invoke(this, EventArgs.Empty);
                 },

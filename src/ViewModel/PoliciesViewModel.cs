@@ -162,7 +162,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             {
                 Log.Tracer.TraceInformation("PoliciesViewModel.cs-142");
                 // Priorities run from 1, and 1 is the top. The CanExecute guards keep up above 1
-                // and down below Policies.Count. The list is rebuilt from Scope and saved at once.
+                // and down below the scope's count. The list is rebuilt from Scope and saved at once.
                 SelectedPolicy.Priority -= 1;
                 UpdatePolicies();
                 Save();
@@ -178,7 +178,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 Save();
             },
             _ => SelectedPolicy != null &&
-                 SelectedPolicy.Priority < Policies.Count);
+                 SelectedPolicy.Priority < Scope.FilterSets.Count);
 
             EnablePolicyCommand = new RelayCommand(o =>
             {

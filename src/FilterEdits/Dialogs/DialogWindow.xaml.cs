@@ -42,7 +42,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Dialogs
             // which the load at the end of this constructor triggers.
             InitializePowerShell();
 
-            _windowHandle = new WindowInteropHelper(this).Handle;
+            _windowHandle = new WindowInteropHelper(this).EnsureHandle();
 
             // Move initial focus if the default server is good.  If not then ask for a server.
             if (ValidateServer.IsServerXenAppCommandHost(RemoteServer) == null)

@@ -55,8 +55,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Dialogs
             //The "ObrotroXenAppCommandsRemoting" ServiceName can be used later in validation.
             ObjectQuery serviceQuery = new ObjectQuery("SELECT * FROM Win32_Service");
             using (ManagementObjectSearcher serviceSearcher = new ManagementObjectSearcher(managementScope, serviceQuery))
+            using (ManagementObjectCollection services = serviceSearcher.Get())
             {
-                foreach (ManagementObject service in serviceSearcher.Get())
+                foreach (ManagementObject service in services)
                 {
                     // Only the service name is matched, because other services and adapters with
                     // similar names also exist on machines with only the client installed.

@@ -52,8 +52,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel
             set
             {
                 _controllerAddress = value;
-                // Unlike the group editor, the tag list is not cleared here; the old list stays
-                // shown until the next drop-down open reloads it.
+                // A new address means the cached tag list belongs to another controller, so it is
+                // cleared and reloaded on the next drop-down open.
                 _updateDesktopTags = true;
                 // update the filter so that the machines/catalogs drop downs are using the new controller
                 if (_filter != null)
@@ -62,6 +62,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.ViewModel
                 }
                 // Shared with the other filter editors so they start on the same controller.
                 XenDesktopFilterBase.LastKnownController = value;
+                DesktopTags = null;
 
                 OnPropertyChanged("ControllerAddress");
             }
