@@ -19,8 +19,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 		{
 			Log.Tracer.TraceInformation("ADSnapin.cs-26");
 			// Node types that map to no policy phase are ignored, and no child node is added.
-			var scopeInformation = PolicyScopeResolver.ResolvePolicyScope(PrimaryNode.NodeType);
-			if (scopeInformation == Obrotro.GroupPolicy.Utilities.Phase.Unknown)
+			var policyPhase = PolicyScopeResolver.ResolvePolicyScope(PrimaryNode.NodeType);
+			if (policyPhase == Obrotro.GroupPolicy.Utilities.Phase.Unknown)
 			{
 				return;
 			}
@@ -28,7 +28,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 			UnityContainer = new UnityContainer();
 			var dialogHost = new MmcDialogHost(Console);
 			UnityContainer.RegisterInstance<IDialogHost>(instance: dialogHost);
-			UnityContainer.RegisterInstance<Obrotro.GroupPolicy.Utilities.Phase>(instance: scopeInformation);
+			UnityContainer.RegisterInstance<Obrotro.GroupPolicy.Utilities.Phase>(instance: policyPhase);
 			// The phase and dialog host must be registered first, because AdScopeNode takes the
 			// phase through constructor injection.
 			PrimaryNode.Children.Add(UnityContainer.Resolve<AdScopeNode>());

@@ -7,7 +7,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 		public void ExecuteRefresh()
 		{
 			// Raises Refresh on the caller's thread; with no subscribers nothing happens.
-			Refresh?.Invoke(sender: (object) this, EventArgs.Empty);
+			Refresh?.Invoke(sender: this, EventArgs.Empty);
 		}
 
 		public event EventHandler Refresh;

@@ -56,10 +56,10 @@ namespace Obrotro.GroupPolicy.GpmcSnapin
 					OnRunWorkerCompleted(e);
 				};
 
-				var c = new DialogHostComponent(dialog);
+				var component = new DialogHostComponent(dialog);
 				// ShowDialog blocks until the dialog closes, which happens only when the job
 				// completes.
-				Container.Resolve<Console.CommonControls.DialogHost.IDialogHost>().ShowDialog(c);
+				Container.Resolve<Console.CommonControls.DialogHost.IDialogHost>().ShowDialog(component);
 				return;
 			}
 

@@ -87,10 +87,10 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
 			/// <summary>
 			/// Initializes a new instance of the <see cref="ButtonMenuContext" /> class.
 			/// </summary>
-			public ButtonMenuContext(MenuItem m, Button b)
+			public ButtonMenuContext(MenuItem menuItem, Button button)
 			{
-				_menuItem = m;
-				_button = b;
+				_menuItem = menuItem;
+				_button = button;
 			}
 			#endregion Constructors
 

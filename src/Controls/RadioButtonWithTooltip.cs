@@ -62,17 +62,17 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
         private class ButtonTooltipContext
         {
             private readonly RadioButton _button;
-            public ButtonTooltipContext(RadioButton b)
+            public ButtonTooltipContext(RadioButton button)
             {
-                _button = b;
+                _button = button;
             }
-            private void ShowMyTooltip(bool b)
+            private void SetTooltipOpen(bool isOpen)
             {
                 // The tooltip is read at call time, so replacing it with a non-ToolTip object
                 // makes this a no-op.
                 var myToolTip = _button.ToolTip as ToolTip;
                 if (myToolTip != null) 
-                    myToolTip.IsOpen = b;
+                    myToolTip.IsOpen = isOpen;
             }
             
             //event handlers
@@ -82,12 +82,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
                 // tooltip opens in that case.
                 if (!_button.IsPressed)
                 {
-                    ShowMyTooltip(true);
+                    SetTooltipOpen(true);
                 }
             }
             public void HideTooltip(object sender, RoutedEventArgs e)
             {
-                ShowMyTooltip(false);
+                SetTooltipOpen(false);
             }
         }
     }

@@ -30,8 +30,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.Controls
             return
                 value != null &&
                 (State)value == State.NotConfigured ?
-                    (object)Visibility.Collapsed :
-                    (object)Visibility.Visible;
+                    Visibility.Collapsed :
+                    Visibility.Visible;
         }
 
         /// <summary>

@@ -116,11 +116,11 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.InteropSnapin
         // and assign it a unique ID.
         public int Notify(ComTypes.IDataObject lpDataObject, uint aevent, IntPtr arg, IntPtr param)
         {
-            const uint mmcCLISK = 32779;
+            const uint mmcClick = 32779;
 
             // Only the first click on a given node pointer registers it; every other event or
             // repeat click is acknowledged without change.
-            if (aevent != mmcCLISK || _ids.ContainsKey(param))
+            if (aevent != mmcClick || _ids.ContainsKey(param))
             {
                 return 1;
             }
