@@ -85,7 +85,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Dialogs
             // the loop; sb holds one product code per pass.
             int i = 0;
             StringBuilder sb = new StringBuilder(39);
-            while (MsiEnumProducts(i, sb) == 0)
+            while (MsiEnumProducts(i, sb) == (int)MsiError.Success)
             {
                 StringBuilder valueStr = new StringBuilder(255);
                 // len is passed by reference, and on return the installer sets it to the length of
@@ -96,15 +96,15 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.FilterEdits.Dialogs
                     //From 7.13 the tool name is changed to Obrotro XenApp Commands Client
                     if (string.Compare(valueStr.ToString(), "Obrotro XenApp Commands", StringComparison.InvariantCultureIgnoreCase) == 0 || string.Compare(valueStr.ToString(), "Obrotro XenApp Commands Client", StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
-                        int len2 = 40;
-                        StringBuilder valueStr2 = new StringBuilder(len2);
-                        if (MsiGetProductInfo(sb.ToString(), "Version", valueStr2, ref len2) == (int)MsiError.Success)
+                        int versionLength = 40;
+                        StringBuilder versionBuffer = new StringBuilder(versionLength);
+                        if (MsiGetProductInfo(sb.ToString(), "Version", versionBuffer, ref versionLength) == (int)MsiError.Success)
                         {
                             // The installed version is a packed integer with the major part in the
                             // top byte and the minor part in the next byte; 0x06050000 gives 6.5,
                             // which passes the check.
-                            Int32 Return = Convert.ToInt32(valueStr2.ToString());
-                            Version v = new Version((Return >> 24) & 0xFF, (Return >> 16) & 0xFF); //Version= (product value >> 24) . (product value >> 16). None following values
+                            Int32 packedVersion = Convert.ToInt32(versionBuffer.ToString());
+                            Version v = new Version((packedVersion >> 24) & 0xFF, (packedVersion >> 16) & 0xFF); //Version= (product value >> 24) . (product value >> 16). None following values
                             if (v.Major > 6 || (v.Major == 6 && v.Minor >= 5))
                             {
                                 Log.Tracer.TraceExit(String.Format("ValidateServer.cs-103 {0} {1}", v.Major, v.Minor));
