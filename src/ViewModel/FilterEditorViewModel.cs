@@ -146,10 +146,10 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 selectedFilterNodesInFilterSet.Except(selectedFilterNodesInFilterNodes).ToList();
             var itemsToRemove =
                 FilterNodesInternal.Select(x => x.FilterNode).Except(selectedFilterNodesInFilterSet).ToList();
-            foreach (var i in itemsToAdd)
-                FilterNodesInternal.Add(new FilterEditorViewModelFilterNodeProxy(i));
-            foreach (var localItem in itemsToRemove)
-                FilterNodesInternal.Remove(FilterNodesInternal.Single(x => x.FilterNode == localItem));
+            foreach (var nodeToAdd in itemsToAdd)
+                FilterNodesInternal.Add(new FilterEditorViewModelFilterNodeProxy(nodeToAdd));
+            foreach (var nodeToRemove in itemsToRemove)
+                FilterNodesInternal.Remove(FilterNodesInternal.Single(x => x.FilterNode == nodeToRemove));
         }
 
         private void InitializeCommands()

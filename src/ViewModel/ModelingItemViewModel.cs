@@ -56,7 +56,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 				// A future time counts as zero elapsed. For example 40 minutes shows minutes, 5
 				// hours 10 minutes shows hours, 3 days 2 hours shows days, and 8 days shows the
 				// short date.
-				var time = LastRefreshed > DateTime.Now ? new TimeSpan(0, 0, 0) : (DateTime.Now - LastRefreshed);
+				var time = LastRefreshed > DateTime.Now ? TimeSpan.Zero : (DateTime.Now - LastRefreshed);
 				// The singular resource is used only for exactly 1.
 				var denominationDayString = time.Days == 1
 					? Resources.StudioModeling_TimeAgo_DenominationDay(time.Days)

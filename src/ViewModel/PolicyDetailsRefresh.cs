@@ -8,9 +8,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 
         public void OnRefresh()
         {
-            // The local copy means a handler removed on another thread cannot be invoked as null.
-            var refresh = Refresh;
-            refresh?.Invoke(this, EventArgs.Empty);
+            // ?. reads the delegate once, so a handler removed on another thread cannot be invoked as null.
+            Refresh?.Invoke(this, EventArgs.Empty);
         }
     }
 

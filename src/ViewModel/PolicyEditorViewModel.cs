@@ -420,11 +420,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
         {
             DataModel.Logging.Log.Tracer.TraceInformation("PolicyEditorViewModel.cs-459");
 
-            var filter = template;
-
             // Settings are pruned only when running in Studio and a template exists; otherwise the
             // input is returned unchanged. Pruning changes the given object in place.
-            if (filter == null || !Container.Resolve<HostResources>().IsRunningInStudio)
+            if (template == null || !Container.Resolve<HostResources>().IsRunningInStudio)
             {
                 DataModel.Logging.Log.Tracer.TraceExit("PolicyEditorViewModel.cs-463");
                 return template;
@@ -432,14 +430,14 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 
             // Only configured settings are checked. Any whose supported versions do not match the
             // fixed version token are reset to NotConfigured.
-            foreach (var value in from v in filter.Settings.Values
+            foreach (var value in from v in template.Settings.Values
                                   where v.SettingState != State.NotConfigured && !v.Definition.SupportedVersions.Match(VersionTokenDecoder.CreateFromString("P=XD;S=XD"))
                                   select v)
             {
                 value.SettingState = State.NotConfigured;
             }
 
-            return filter;
+            return template;
         }
 
         private void UpdateSummary()
@@ -472,7 +470,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             // candidates are 0, 1, 2, and index 2 is returned. The comparison ignores case.
             return Enumerable.Range(0, scope.FilterSets.Count + 1)
                 .Select(i => new { Index = i, ProposedName = Properties.Resources.Policies_DefaultPolicyName(i) })
-                .Where(a => scope.FilterSets.All(x => string.Compare(((FilterSetBase)x).Name, a.ProposedName, StringComparison.OrdinalIgnoreCase) != 0))
+                .Where(a => scope.FilterSets.All(x => string.Compare(x.Name, a.ProposedName, StringComparison.OrdinalIgnoreCase) != 0))
                 .Select(a => a.ProposedName)
                 .First();
         }
@@ -483,7 +481,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             // unused, so First cannot throw.
             return Enumerable.Range(0, scope.Templates.Count + 1)
                 .Select(i => new { Index = i, ProposedName = Properties.Resources.Policies_DefaultTemplateName(i) })
-                .Where(a => scope.Templates.All(x => string.Compare(((FilterSetBase)x).Name, a.ProposedName, StringComparison.OrdinalIgnoreCase) != 0))
+                .Where(a => scope.Templates.All(x => string.Compare(x.Name, a.ProposedName, StringComparison.OrdinalIgnoreCase) != 0))
                 .Select(a => a.ProposedName)
                 .First();
         }
@@ -611,7 +609,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 
             // Keeps the save error so that a COMException can end the process after its message is
             // shown.
-            System.Exception excpType = null;
+            System.Exception saveError = null;
 
             try
             {
@@ -660,7 +658,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                                                 if (e.Error != null)
                                                 {
                                                     Exception = ErrorMessageForSaveException(e.Error);
-                                                    excpType = e.Error;
+                                                    saveError = e.Error;
                                                 }
                                             };
             processor.RunWorkerAsync();
@@ -678,7 +676,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 };
                 Container.Resolve<IDialogHost>().ShowDialog(ctxMessageBox);
 
-                if (excpType is COMException)
+                if (saveError is COMException)
                 {
                     ExitApp();
                 }

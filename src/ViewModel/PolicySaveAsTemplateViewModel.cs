@@ -152,7 +152,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 template = TemplateManager.Create(this.FilterSetName, this.FilterSet, t =>
                 {
 					Log.Tracer.TraceInformation("PolicySaveAsTemplateViewModel.cs-82 " + FilterSetName + " " + t.Name);
-					CtxMessageBoxButton result;
+					CtxMessageBoxButton buttons;
 					string msg;
 					CtxMessageBox messageBox;
 
@@ -178,14 +178,14 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 					// Read-only collisions offer only Yes/Cancel, so Yes there means "create a
 					// copy". Writable collisions offer Yes/No/Cancel, with Yes for Retain and No
 					// for Create.
-					result = t.IsReadOnly ? CtxMessageBoxButton.YesCancel : CtxMessageBoxButton.YesNoCancel;
+					buttons = t.IsReadOnly ? CtxMessageBoxButton.YesCancel : CtxMessageBoxButton.YesNoCancel;
 					msg = t.IsReadOnly ? Resources.Templates_ImportCollisionReadOnlyMessage(t.LocalizedName) : Resources.Templates_ImportCollisionMessage(t.LocalizedName);
 					messageBox = new CtxMessageBox
 					{
 						Caption = Resources.Policies_SaveAsTemplateDialogTitle,
 						Icon = CtxMessageBoxIcon.Warning,
 						Text = msg,
-						Buttons = result,
+						Buttons = buttons,
 					};
 
 					Container.Resolve<IDialogHost>().ShowDialog(messageBox);

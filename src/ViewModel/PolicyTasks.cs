@@ -90,10 +90,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             };
 
             var dialogHost = Container.Resolve<IDialogHost>();
-            var ok = dialogHost.ShowDialog(messageBox);
             // Cancel leaves the policy untouched and returns false, which lets callers skip
             // refreshing.
-            if (!ok)
+            if (!dialogHost.ShowDialog(messageBox))
             {
                 return false;
             }
@@ -175,9 +174,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             };
 
             var dialogHost = Container.Resolve<IDialogHost>();
-            var ok = dialogHost.ShowDialog(messageBox);
             // Nothing is changed unless the user confirms with OK.
-            if (!ok)
+            if (!dialogHost.ShowDialog(messageBox))
             {
                 return false;
             }
@@ -262,9 +260,8 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             };
 
             var dialogHost = Container.Resolve<IDialogHost>();
-            var ok = dialogHost.ShowDialog(messageBox);
             // Cancel returns false before any filter is touched.
-            if (!ok)
+            if (!dialogHost.ShowDialog(messageBox))
             {
                 return false;
             }

@@ -126,13 +126,13 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                     Token = product
                 };
 
-                foreach (var c in product.ProductVersions.Where(x => x.IsVisible))
+                foreach (var version in product.ProductVersions.Where(x => x.IsVisible))
                 {
                     yield return new ProductSelectorItemViewModel(UpdateDescription)
                     {
-                        Text = c.DisplayVersion,
+                        Text = version.DisplayVersion,
                         IsIndented = true,
-                        Token = c
+                        Token = version
                     };
                 }
             }
@@ -195,14 +195,14 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
         /// </summary>
         private void UpdateDescription()
         {
-            var name = CreateDescription();
+            var description = CreateDescription();
 
             foreach (var item in Items)
             {
-                item.SelectedDescription = name;
+                item.SelectedDescription = description;
             }
 
-            SelectedDescription = name;
+            SelectedDescription = description;
         }
 
         private string CreateDescription()
@@ -254,9 +254,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             // own visible versions. For example, 2 of 4 gives multiple versions and 4 of 4 gives
             // all versions.
             var product = versions.First().Product;
-            var productCount = product.ProductVersions.Count(v => v.IsVisible);
+            var productVersionCount = product.ProductVersions.Count(v => v.IsVisible);
 
-            if (count != productCount)
+            if (count != productVersionCount)
             {
                 return Res.PolicyDetails_ProductSelector_SingleProductMultipleVersions(product.DisplayName);
             }

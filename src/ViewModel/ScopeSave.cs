@@ -34,15 +34,15 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             Log.Tracer.TraceInformation("ScopeSave.cs-41");
             Exception error = null;
 
-            TaskProcessor processer = Container.Resolve<TaskProcessor>();
-            processer.Title = Resources.PolicyEditor_UpdateProgressTitle;
-            processer.Message = Resources.PolicyEditor_UpdateProgressMessage;
-            processer.UseProgressDialog = true;
-            processer.DoWork += (s, e) =>
+            TaskProcessor processor = Container.Resolve<TaskProcessor>();
+            processor.Title = Resources.PolicyEditor_UpdateProgressTitle;
+            processor.Message = Resources.PolicyEditor_UpdateProgressMessage;
+            processor.UseProgressDialog = true;
+            processor.DoWork += (s, e) =>
             {
                 Scope.Save();
             };
-            processer.RunWorkerCompleted += (s, e) =>
+            processor.RunWorkerCompleted += (s, e) =>
             {
                 if (e.Error != null)
                 {
@@ -50,7 +50,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                     error = e.Error;
                 }
             };
-            processer.RunWorkerAsync();
+            processor.RunWorkerAsync();
 
             // Error stays null unless the completed handler recorded one; when it is null, no
             // dialog is shown.

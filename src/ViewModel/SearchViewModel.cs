@@ -116,11 +116,10 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
         {
             // The previous state is captured before it is overwritten, so Cancel fires only on a
             // change from active to inactive.
-            var old = IsSearchActive;
+            var wasActive = IsSearchActive;
 
-            var st = SearchText;
             // Null and empty both mean no search; whitespace-only text counts as active.
-            var active = !String.IsNullOrEmpty(st);
+            var active = !String.IsNullOrEmpty(SearchText);
 
             IsSearchActive = active;
 
@@ -132,7 +131,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             }
             else
             {
-                if (old)
+                if (wasActive)
                 {
                     Cancel?.Invoke();
                 }

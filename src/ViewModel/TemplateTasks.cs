@@ -42,12 +42,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 // The scope registered in the child container is picked by the phase of the
                 // current Scope: "computerScope" for the computer phase, otherwise "userScope".
                 child.RegisterInstance<IScope>(this.Container.Resolve<Scope>((resolvedScope.Phase == Phase.Computer) ? "computerScope" : "userScope", new ResolverOverride[0]));
-                PolicyEditorSetup instance = new PolicyEditorSetup
+                PolicyEditorSetup policyEditorSetup = new PolicyEditorSetup
                 {
                     Mode = PolicyEditorMode.NewPolicyFromTemplate,
                     FilterSet = template
                 };
-                child.RegisterInstance<PolicyEditorSetup>(instance);
+                child.RegisterInstance<PolicyEditorSetup>(policyEditorSetup);
                 return child.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(child.Resolve<PolicyEditorDialog>(new ResolverOverride[0]));
             }
         }
@@ -60,12 +60,12 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                 // Template editing always works against TemplateScope, whatever the current editor
                 // scope is.
                 child.RegisterInstance<IScope>(child.Resolve<TemplateScope>(new ResolverOverride[0]));
-                PolicyEditorSetup instance = new PolicyEditorSetup
+                PolicyEditorSetup policyEditorSetup = new PolicyEditorSetup
                 {
                     Mode = PolicyEditorMode.NewTemplateFromTemplate,
                     FilterSet = template
                 };
-                child.RegisterInstance<PolicyEditorSetup>(instance);
+                child.RegisterInstance<PolicyEditorSetup>(policyEditorSetup);
                 return child.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(child.Resolve<PolicyEditorDialog>(new ResolverOverride[0]));
             }
         }
@@ -76,19 +76,19 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             using (IUnityContainer child = this.Container.CreateChildContainer())
             {
                 child.RegisterInstance<IScope>(child.Resolve<TemplateScope>(new ResolverOverride[0]));
-                PolicyEditorSetup instance = new PolicyEditorSetup
+                PolicyEditorSetup policyEditorSetup = new PolicyEditorSetup
                 {
                     Mode = PolicyEditorMode.EditTemplate,
                     FilterSet = template
                 };
-                child.RegisterInstance<PolicyEditorSetup>(instance);
+                child.RegisterInstance<PolicyEditorSetup>(policyEditorSetup);
                 return child.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(child.Resolve<PolicyEditorDialog>(new ResolverOverride[0]));
             }
         }
 
         public bool DeleteTemplate(Template template)
         {
-            CtxMessageBox component = new CtxMessageBox
+            CtxMessageBox messageBox = new CtxMessageBox
             {
                 Caption = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_DeleteTemplateCaption,
                 Icon = CtxMessageBoxIcon.Warning,
@@ -97,7 +97,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
             };
             // The delete happens only after the user confirms with OK. Cancel returns false and
             // leaves the template untouched.
-            if (!this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(component))
+            if (!this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(messageBox))
             {
                 return false;
             }
@@ -145,19 +145,18 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                     // three-button box with the "all" choice.
                     CtxMessageBoxButton buttons = t.IsReadOnly ? CtxMessageBoxButton.OkCancel : CtxMessageBoxButton.CTX_MB_BUTTON_CANCELOKALL;
                     string text = t.IsReadOnly ? Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportCollisionReadOnlyMessage(t.LocalizedName) : Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportCollisionMessage(t.LocalizedName);
-                    CtxMessageBox component = new CtxMessageBox
+                    CtxMessageBox messageBox = new CtxMessageBox
                     {
                         Caption = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportDialogTitle,
                         Icon = CtxMessageBoxIcon.CTX_MB_ICON_QUESTION,
                         Text = text,
                         Buttons = buttons
                     };
-                    this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(component);
+                    this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(messageBox);
                     if (t.IsReadOnly)
                     {
                         // For read-only collisions, anything but Cancel adds the import as well.
-                        CtxMessageBoxResult result = component.Result;
-                        if (result == CtxMessageBoxResult.CTX_MB_RESULT_CANCEL)
+                        if (messageBox.Result == CtxMessageBoxResult.CTX_MB_RESULT_CANCEL)
                         {
                             return CollisionAction.Cancel;
                         }
@@ -165,7 +164,7 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                     }
                     else
                     {
-                        switch (component.Result)
+                        switch (messageBox.Result)
                         {
                             case CtxMessageBoxResult.CTX_MB_RESULT_CANCEL:
                                 return CollisionAction.Cancel;
@@ -185,27 +184,27 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
                     Scope scope = this.Container.Resolve<Scope>(new ResolverOverride[0]);
                     if (!template.HasConfiguredSettings(scope.Phase))
                     {
-                        CtxMessageBox component2 = new CtxMessageBox
+                        CtxMessageBox otherPhaseMessageBox = new CtxMessageBox
                         {
                             Caption = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportDialogTitle,
                             Icon = CtxMessageBoxIcon.CTX_MB_ICON_QUESTION,
                             Text = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportOtherPhaseGPEditMessage,
                             Buttons = CtxMessageBoxButton.OK
                         };
-                        this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(component2);
+                        this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(otherPhaseMessageBox);
                     }
                 }
             }
             catch (InvalidOperationException ex)
             {
-                CtxMessageBox component3 = new CtxMessageBox
+                CtxMessageBox errorMessageBox = new CtxMessageBox
                 {
                     Caption = Obrotro.GroupPolicy.GpmcSnapin.Properties.Resources.Templates_ImportDialogTitle,
                     Icon = CtxMessageBoxIcon.Error,
                     Text = ex.Message,
                     Buttons = CtxMessageBoxButton.OK
                 };
-                if (!this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(component3))
+                if (!this.Container.Resolve<IDialogHost>(new ResolverOverride[0]).ShowDialog(errorMessageBox))
                 {
                     return false;
                 }

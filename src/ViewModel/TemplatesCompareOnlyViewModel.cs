@@ -151,9 +151,9 @@ namespace Obrotro.GroupPolicy.GpmcSnapin.ViewModel
 
             // Unlike the commands, this delegate re-reads TemplatesCompareViewModel on every call.
             // It returns an empty string when no filter set is selected.
-            Func<string> func = () => TemplatesCompareViewModel.SelectedFilterSet == null ? string.Empty : TemplatesCompareViewModel.SelectedFilterSet.LocalizedName;
+            Func<string> selectedFilterSetName = () => TemplatesCompareViewModel.SelectedFilterSet == null ? string.Empty : TemplatesCompareViewModel.SelectedFilterSet.LocalizedName;
 
-            hostResources.CommandDictionary["SelectedFilterSetName"] = func;
+            hostResources.CommandDictionary["SelectedFilterSetName"] = selectedFilterSetName;
         }
 
         /// <summary>
