@@ -18,7 +18,7 @@ namespace Obrotro.GroupPolicy.Utilities
 
 			try
 			{
-				return ((SecurityIdentifier)new NTAccount(name.Trim()).Translate(typeof(SecurityIdentifier))).Value;
+				return new NTAccount(name.Trim()).Translate(typeof(SecurityIdentifier)).Value;
 			}
 			catch (IdentityNotMappedException e)
 			{

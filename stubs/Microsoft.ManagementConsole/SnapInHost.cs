@@ -36,8 +36,8 @@ namespace Microsoft.ManagementConsole
             if (!typeof(NamespaceExtension).IsAssignableFrom(extensionType) || extensionType.IsAbstract)
                 throw new ArgumentException($"{extensionType} is not a concrete NamespaceExtension.", nameof(extensionType));
             var extends = false;
-            foreach (ExtendsNodeTypeAttribute a in extensionType.GetCustomAttributes(typeof(ExtendsNodeTypeAttribute), true))
-                extends |= a.NodeType == nodeType;
+            foreach (ExtendsNodeTypeAttribute attribute in extensionType.GetCustomAttributes(typeof(ExtendsNodeTypeAttribute), true))
+                extends |= attribute.NodeType == nodeType;
             if (!extends)
                 throw new InvalidOperationException($"{extensionType} does not extend node type {nodeType:B}.");
 

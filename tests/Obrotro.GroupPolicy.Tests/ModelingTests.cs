@@ -183,7 +183,7 @@ namespace Obrotro.GroupPolicy.Tests
 		}
 
 		[Fact]
-		public void AReportsTimeAgoTextPicksMinutesHoursDaysAndTheDateAtTheFirstCommitsThresholds()
+		public void AReportsTimeAgoTextPicksMinutesHoursDaysAndTheDateAtItsThresholds()
 		{
 			Func<TimeSpan, string> ago = span => Item("Report", DateTime.Now - span).LastRefreshedAsString;
 

@@ -221,7 +221,7 @@ namespace Obrotro.GroupPolicy.Tests
 		{
 			host.Dialogs.Answers.Enqueue(true);
 			host.Dialogs.Answers.Enqueue(result != CtxMessageBoxResult.CTX_MB_RESULT_CANCEL);
-			host.Dialogs.NextAcceptResult = result == CtxMessageBoxResult.CTX_MB_RESULT_CANCEL ? (CtxMessageBoxResult?)null : result;
+			host.Dialogs.NextAcceptResult = result == CtxMessageBoxResult.CTX_MB_RESULT_CANCEL ? null : result;
 			host.Container.Resolve<TemplateTasks>().ImportTemplate();
 		}
 

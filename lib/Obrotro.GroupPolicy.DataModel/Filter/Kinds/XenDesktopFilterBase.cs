@@ -93,9 +93,9 @@ namespace Obrotro.GroupPolicy.DataModel.Filter
 				Invoke(runspace, addSnapIn);
 				var read = new Command(command);
 				read.Parameters.Add(new CommandParameter("AdminAddress", address));
-				foreach (var o in Invoke(runspace, read))
+				foreach (var psObject in Invoke(runspace, read))
 				{
-					list[(Guid)o.Properties["Uuid"].Value] = (string)o.Properties["Name"].Value;
+					list[(Guid)psObject.Properties["Uuid"].Value] = (string)psObject.Properties["Name"].Value;
 				}
 
 				runspace.Close();
